@@ -10,7 +10,7 @@ using Skeleton.Mobile.Framework.Data.WebRepositories.WebService;
 
 namespace Skeleton.Mobile.Framework.Data.SF.Wcf.WebRepositories
 {
-    internal class ListWebRepository : SkeletonWebRepository, IListWebRepository
+    public class ListWebRepository : SkeletonWebRepository, IListWebRepository
     {
         public ListWebRepository(string webServiceURL, string xmlNamespace)
             : base(webServiceURL, xmlNamespace)
