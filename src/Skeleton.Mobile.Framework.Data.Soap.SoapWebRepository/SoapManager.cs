@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Reflection;
@@ -47,13 +48,14 @@ namespace Skeleton.Mobile.Framework.Data.Soap.SoapWebRepository
         {
             var inputType = input.GetType();
             var inputName = inputType.GetCustomAttribute<XmlRootAttribute>()?.ElementName ?? inputType.Name;
-            var operation = new XElement(XName.Get(method, xmlNamespace));
-            using (var writer = operation.CreateWriter())
+            var inputXml = new XDocument();
+            using (var writer = inputXml.CreateWriter())
             {
                 GetSerializer(inputType, inputName).Serialize(writer, input);
             }
 
-            var envelope = new XElement(Envelope + "Envelope", new XAttribute(XNamespace.Xmlns + "s", Envelope), new XElement(Envelope + "Body", operation));
+            var envelope = new XElement(Envelope + "Envelope", new XAttribute(XNamespace.Xmlns + "s", Envelope),
+                new XElement(Envelope + "Body", new XElement(XName.Get(method, xmlNamespace), inputXml.Root)));
 
             try
             {
@@ -84,10 +86,11 @@ namespace Skeleton.Mobile.Framework.Data.Soap.SoapWebRepository
                 response.EnsureSuccessStatusCode();
 
                 var result = reply.Descendants(XName.Get(method + "Result", xmlNamespace)).FirstOrDefault();
-                return new SoapResult<T>
-                {
-                    Result = result == null ? default : (T)GetSerializer(typeof(T), result.Name.LocalName).Deserialize(result.CreateReader())
-                };
+                if (result == null)
+                    return new SoapResult<T>();
+
+                using var reader = XmlReader.Create(new StringReader(result.ToString()));
+                return new SoapResult<T> { Result = (T)GetSerializer(typeof(T), result.Name.LocalName).Deserialize(reader) };
             }
             catch (Exception ex) when (!token.IsCancellationRequested)
             {
