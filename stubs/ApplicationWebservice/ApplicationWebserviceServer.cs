@@ -121,11 +121,13 @@ namespace ApplicationWebservice
                     }
                     else
                     {
-                        user = Users.FirstOrDefault(u => (string)u.Attribute("UserName") == Text(input, "Username") && (string)u.Attribute("Password") == Text(input, "Password"));
+                        var (userName, password) = (Text(input, "Username"), Text(input, "Password"));
+                        user = Users.FirstOrDefault(u => (string)u.Attribute("UserName") == userName && (string)u.Attribute("Password") == password);
                     }
                     return SignIn(user, input);
                 case "LoginNewExternal":
-                    return SignIn(Users.FirstOrDefault(u => u.Elements("External").Any(e => (string)e.Attribute("Application") == Text(input, "ID_ExternalApplicationLogin") && (string)e.Attribute("ExternalID") == Text(input, "ExternalID"))), input);
+                    var (application, externalId) = (Text(input, "ID_ExternalApplicationLogin"), Text(input, "ExternalID"));
+                    return SignIn(Users.FirstOrDefault(u => u.Elements("External").Any(e => (string)e.Attribute("Application") == application && (string)e.Attribute("ExternalID") == externalId)), input);
                 case "LoginDetail":
                     var login = LiveLogin(input, "ID");
                     var utc = Flag(input, "IsUtc");
@@ -159,11 +161,12 @@ namespace ApplicationWebservice
                     Save(user, input, "Password");
                     return Validation(null);
                 case "UserEditPasswordRequest":
-                    user = Users.FirstOrDefault(u => (string)u.Attribute("Email") == Text(input, "Email") && (string)u.Attribute("UserName") == Text(input, "UserName"));
+                    var (email, accountName) = (Text(input, "Email"), Text(input, "UserName"));
+                    user = Users.FirstOrDefault(u => (string)u.Attribute("Email") == email && (string)u.Attribute("UserName") == accountName);
                     if (user == null)
                         return Validation("No account has this e-mail and user name.");
                     user.Add(new XElement("PasswordRequest", DateTime.UtcNow));
-                    Console.WriteLine($"Password reset requested for {Text(input, "UserName")} <{Text(input, "Email")}>");
+                    Console.WriteLine($"Password reset requested for {accountName} <{email}>");
                     return Validation(null);
                 case "UserNewRegistration":
                     message = CheckUserName(Text(input, "UserName"), null);
@@ -172,29 +175,34 @@ namespace ApplicationWebservice
                     var id = Users.Max(u => (int)u.Attribute("ID")) + 1;
                     user = new XElement("User", new XAttribute("ID", id));
                     Save(user, input, "DisplayName", "UserName", "Email", "Password", "Phone");
-                    if (!string.IsNullOrEmpty(Text(input, "ExternalID")) && !string.IsNullOrEmpty(Text(input, "ID_LoginExternalApplication")))
-                        user.Add(new XElement("External", new XAttribute("Application", Text(input, "ID_LoginExternalApplication")), new XAttribute("ExternalID", Text(input, "ExternalID"))));
+                    (application, externalId) = (Text(input, "ID_LoginExternalApplication"), Text(input, "ExternalID"));
+                    if (!string.IsNullOrEmpty(externalId) && !string.IsNullOrEmpty(application))
+                        user.Add(new XElement("External", new XAttribute("Application", application), new XAttribute("ExternalID", externalId)));
                     data.Element("Users").Add(user);
                     return Member("ID", id);
                 case "ActionVerify":
                     var roles = LiveLogin(input, "ID_Login").User.Elements("Role").Select(r => (string)r.Attribute("ID")).ToList();
+                    var idAction = Text(input, "ID_Action");
                     return Table("Actions", Text(input, "ID_Table"))
-                        .Where(a => roles.Contains((string)a.Attribute("Role")) && (Text(input, "ID_Action") == null || (string)a.Attribute("ID") == Text(input, "ID_Action")))
+                        .Where(a => roles.Contains((string)a.Attribute("Role")) && (idAction == null || (string)a.Attribute("ID") == idAction))
                         .Select(a => Output("ActionVerifyOutput", a, "DisplayName", "ID")).ToArray();
                 case "DocumentDetail":
                     if (Text(input, "ID_Login") is string idLogin && new Guid(idLogin) != Guid.Empty)
                         LiveLogin(input, "ID_Login");
-                    var document = data.Element("Documents").Elements("Document").FirstOrDefault(d => (string)d.Attribute("ID") == Text(input, "ID"))
-                        ?? throw new Fault($"Document {Text(input, "ID")} does not exist.");
+                    var idDocument = Text(input, "ID");
+                    var document = data.Element("Documents").Elements("Document").FirstOrDefault(d => (string)d.Attribute("ID") == idDocument)
+                        ?? throw new Fault($"Document {idDocument} does not exist.");
                     return Member("Content", document.Value.Trim());
                 case "ListAll":
-                    var entries = Table("Lists", Text(input, "ID_Table")).Where(e => Text(input, "DisplayName") == null || ((string)e.Attribute("DisplayName")).Contains(Text(input, "DisplayName")));
+                    var displayName = Text(input, "DisplayName");
+                    var entries = Table("Lists", Text(input, "ID_Table")).Where(e => displayName == null || ((string)e.Attribute("DisplayName")).Contains(displayName));
                     if (Text(input, "Top") is string top)
                         entries = entries.Take(XmlConvert.ToInt32(top));
                     return entries.Select(e => Output("ListAllOutput", e, "ID", "IsActive", "DisplayName", "ResourceKey", "Note")).ToArray();
                 case "SettingsAllPublic":
+                    var idSetting = Text(input, "ID");
                     return data.Element("Settings").Elements("Setting")
-                        .Where(s => (bool)s.Attribute("Public") && (Text(input, "ID") == null || (string)s.Attribute("ID") == Text(input, "ID")))
+                        .Where(s => (bool)s.Attribute("Public") && (idSetting == null || (string)s.Attribute("ID") == idSetting))
                         .Select(s => Output("SettingsAllPublicOutput", s, "ID", "ID_Module", "ID_SettingsType", "DisplayName", "Description", "Value")).ToArray();
                 default:
                     throw new Fault($"The service has no operation {operation}.");
