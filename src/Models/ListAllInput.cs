@@ -12,9 +12,9 @@ namespace Skeleton.Mobile.Framework.Data.SF.Wcf.WebRepositories.Models
         [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
         public string DisplayName { get; set; }
         [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
-        public Guid ID_Login { get; set; }
-        [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
         public string Hash { get; set; }
+        [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
+        public Guid ID_Login { get; set; }
         [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
         public string ID_Table { get; set; }
         /// <summary>
