@@ -12,13 +12,13 @@ namespace Skeleton.Mobile.Framework.Data.SF.Wcf.WebRepositories.Models
         [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
         public string DisplayName { get; set; }
         [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
-        public string UserName { get; set; }
-        [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
         public string Email { get; set; }
+        [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
+        public Guid ID_Login { get; set; }
         [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
         public string Phone { get; set; }
         [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
-        public Guid ID_Login { get; set; }
+        public string UserName { get; set; }
     }
 
     /// <summary>

@@ -11,9 +11,9 @@ namespace Skeleton.Mobile.Framework.Data.SF.Wcf.WebRepositories.Models
         [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
         public string Email { get; set; }
         [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
-        public string UserName { get; set; }
-        [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
         public string Hash { get; set; }
+        [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
+        public string UserName { get; set; }
     }
 
     /// <summary>

@@ -11,19 +11,19 @@ namespace Skeleton.Mobile.Framework.Data.SF.Wcf.WebRepositories.Models
         [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
         public string DisplayName { get; set; }
         [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
-        public string UserName { get; set; }
-        [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
         public string Email { get; set; }
+        [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
+        public string ExternalID { get; set; }
+        [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
+        public string Hash { get; set; }
+        [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
+        public string ID_LoginExternalApplication { get; set; }
         [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
         public string Password { get; set; }
         [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
         public string Phone { get; set; }
         [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
-        public string Hash { get; set; }
-        [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
-        public string ExternalID { get; set; }
-        [XmlElement(Namespace = "http://schemas.datacontract.org/2004/07/Skeleton.Framework")]
-        public string ID_LoginExternalApplication { get; set; }
+        public string UserName { get; set; }
     }
 
     /// <summary>
