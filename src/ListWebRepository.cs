@@ -19,8 +19,7 @@ namespace Skeleton.Mobile.Framework.Data.SF.Wcf.WebRepositories
 
         public async Task<IListAll[]> DownloadListAll(string idTable, Guid idLogin, CancellationToken token, string hash = null, int limit = 0, string displayName = null)
         {
-            // The request is started here and awaited below; nothing runs between the two.
-            var request = new SoapManager(WebServiceURL, XmlNamespace, SoapManager.SoapVersion.Soap11, "IApplicationWebservice").SendRequest<ListAllResult>("ListAll", new ListAllInput()
+            var result = await new SoapManager(WebServiceURL, XmlNamespace, SoapManager.SoapVersion.Soap11, "IApplicationWebservice").SendRequest<ListAllResult>("ListAll", new ListAllInput()
             {
                 ID_Login = idLogin,
                 ID_Table = idTable,
@@ -29,8 +28,6 @@ namespace Skeleton.Mobile.Framework.Data.SF.Wcf.WebRepositories
                 DisplayName = displayName,
             }, token);
 
-            var result = await request;
-
             // A service exception is thrown before any result is read; the output array is
             // returned as received, without copying.
             var exception = Validations.CheckWebServiceResult(result.Exception);
@@ -38,10 +35,7 @@ namespace Skeleton.Mobile.Framework.Data.SF.Wcf.WebRepositories
                 throw exception;
 
             if (result?.Result != null)
-            {
-                var listAllOutputs = result.Result.ListAllOutputs;
-                return listAllOutputs;
-            }
+                return result.Result.ListAllOutputs;
             else
                 return null;
         }
