@@ -381,14 +381,12 @@ namespace Skeleton.Mobile.Framework.Data.SF.Wcf.WebRepositories
 
             if (result.ID.HasValue)
             {
-                // Copies the id as a new Guid value built from its text form, giving the same
-                // value as the server sent.
-                login.IdLogin = new Guid(result.ID.Value.ToString());
+                login.IdLogin = result.ID.Value;
             }
 
             if (result.ID_PersistentLogin.HasValue)
             {
-                login.IdLoginPersistent = new Guid(result.ID_PersistentLogin.Value.ToString());
+                login.IdLoginPersistent = result.ID_PersistentLogin.Value;
             }
 
             return login;
